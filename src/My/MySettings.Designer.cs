@@ -84,4 +84,15 @@ namespace ExpePrint.My
             }
         }
     }
+
+    internal static class MySettingsProperty
+    {
+        internal static MySettings Settings
+        {
+            get
+            {
+                return MySettings.Default;
+            }
+        }
+    }
 }

@@ -44,7 +44,6 @@ def send_message(sock, data):
 
 
 def read_value(body, pos):
-    """Reads one RPC parameter's TYPE_INFO and value; returns (value, new position)."""
     kind = body[pos]
     if kind == 0xE7:  # NVARCHAR: max length, collation, 2-byte length
         pos += 8
